@@ -68,6 +68,7 @@ public class HudScript : MonoBehaviour
         pausePanel.SetActive(true);
         // Freezing timeScale also stops the reload blink timer.
         Time.timeScale = 0f;
+        GC.isGamePaused = true;
     }
 
     public void updateBulletText(int current, int total)

@@ -23,6 +23,7 @@ public class PausePanelScript : MonoBehaviour
     {
         GameObject.Find("SoundManager").GetComponent<SoundManager>().OnButtonClick();
 
+        EnemyScript.enemydie = 0;
         // timeScale must go back to 1 before leaving, or the menu scene would stay frozen.
         Time.timeScale = 1f;
         Methods.loadScene(0);
