@@ -666,10 +666,9 @@ namespace UnityEngine.AI
         Vector3? destination;
         bool stopped;
 
-        public bool SetDestination(Vector3 target)
+        public void SetDestination(Vector3 target)
         {
             destination = target;
-            return true;
         }
 
         public void Stop()
