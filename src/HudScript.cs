@@ -46,8 +46,7 @@ public class HudScript : MonoBehaviour
     {
         if (flag == true)
         {
-            // A listener is added each time zoom is enabled and never removed, so repeated enables
-            // register OnZoomValueChanged more than once.
+            zoomBar.onValueChanged.RemoveListener(OnZoomValueChanged);
             zoomBar.onValueChanged.AddListener(OnZoomValueChanged);
             maxZoom = pMaxZoom;
         }

@@ -67,7 +67,8 @@ public class LevelCompleteScript : MonoBehaviour {
     {
         GameObject.Find("SoundManager").GetComponent<SoundManager>().OnButtonClick();
         EnemyScript.enemydie = 0;
-        PreferenceManager.SelectedLevel = PreferenceManager.SelectedLevel + 1;
+        // After the last level, Next plays it again.
+        PreferenceManager.SelectedLevel = Mathf.Min(PreferenceManager.SelectedLevel + 1, PreferenceManager.totalLevels);
         if (OnNext != null)
         {
             OnNext();

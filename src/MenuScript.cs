@@ -26,13 +26,15 @@ public class MenuScript : MonoBehaviour
     {
       
 
-        // Holding D wipes all PlayerPrefs on every frame it is held, including cash, unlocks and
-        // settings.
+        // In the editor only, holding D wipes all PlayerPrefs on every frame it is held, including
+        // cash, unlocks and settings; a player's build keeps them.
+#if UNITY_EDITOR
         if (Input.GetKey(KeyCode.D))
         {
             PlayerPrefs.DeleteAll();
             Debug.Log("deleted");
         }
+#endif
         // Cash and XP are re-read every frame, so changes made anywhere appear at once.
         updateXpAndCash();
     }

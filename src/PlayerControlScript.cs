@@ -176,8 +176,8 @@ public class PlayerControlScript : MonoBehaviour
 
             // Touch input is scaled by deltaTime and mouse input is not, so the two sensitivity
             // sets are not comparable.
-            rotationY += direction.y * (touchSensitivityX * Time.deltaTime);
-            rotationX += direction.x * (touchSensitivityY * Time.deltaTime);
+            rotationY += direction.y * (touchSensitivityY * Time.deltaTime);
+            rotationX += direction.x * (touchSensitivityX * Time.deltaTime);
 
             lastDirection = direction;
         }

@@ -18,12 +18,15 @@ public class StoreScript : MonoBehaviour {
 
     void Update()
     {
-        // Holding D wipes all saved PlayerPrefs here too, on every frame it is held.
+        // In the editor only, holding D wipes all saved PlayerPrefs here too, on every frame it is
+        // held.
+#if UNITY_EDITOR
         if (Input.GetKey(KeyCode.D))
         {
             PlayerPrefs.DeleteAll();
             Debug.Log("deleted");
         }
+#endif
     }
 
     public void open()

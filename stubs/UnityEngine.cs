@@ -568,6 +568,11 @@ namespace UnityEngine.Events
             listeners.Add(call);
         }
 
+        public void RemoveListener(Action<T> call)
+        {
+            listeners.Remove(call);
+        }
+
         public void Invoke(T arg)
         {
             foreach (Action<T> listener in listeners.ToArray())

@@ -28,7 +28,7 @@ public class MenuTests : Game
         Assert.Contains("open https://play.google.com/store/apps/dev?id=DEVELOPER_ID", Output("MainMenu OnMoreGamesClicked"));
         PlayerPrefs.SetInt("PlayerCash", 120);
         Do("key D");
-        Assert.Equal("0", Text("Cash"));
+        Assert.Equal("120", Text("Cash"));
     }
 
     [Fact]
@@ -51,13 +51,13 @@ public class MenuTests : Game
     }
 
     [Fact]
-    public void StoreClosesBackToTheMenuAndHoldingDWipesSavedData()
+    public void StoreClosesBackToTheMenuAndHoldingDKeepsSavedData()
     {
         Start(0);
         Do("MainMenu OnStoreClicked");
         PreferenceManager.OpenedLevel = 5;
-        Assert.Contains("deleted", Output("key D"));
-        Assert.Equal(1, PreferenceManager.OpenedLevel);
+        Do("key D");
+        Assert.Equal(5, PreferenceManager.OpenedLevel);
         Do("Store close");
         Assert.True(Shown("MainMenu"));
         Assert.False(Shown("Store"));

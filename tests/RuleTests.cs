@@ -4,10 +4,10 @@ using Xunit;
 public class RuleTests : Game
 {
     [Theory]
-    [InlineData(1, 1, 2)]
-    [InlineData(1, 3, 3)]
-    [InlineData(27, 27, 27)]
-    public void AWinUnlocksOneLevelOnlyWhenTheNewestOpenLevelIsWonAndNoneAfterTheLast(int selected, int opened, int openedAfter)
+    [InlineData(1, 1, 2, 2)]
+    [InlineData(1, 3, 3, 2)]
+    [InlineData(27, 27, 27, 27)]
+    public void AWinUnlocksOneLevelOnlyWhenTheNewestOpenLevelIsWonAndNothingPassesTheLast(int selected, int opened, int openedAfter, int selectedAfter)
     {
         Start(1);
         PreferenceManager.SelectedLevel = selected;
@@ -16,6 +16,8 @@ public class RuleTests : Game
         Do("", "");
         Assert.True(Shown("LevelComplete"));
         Assert.Equal(openedAfter, PreferenceManager.OpenedLevel);
+        Do("wait 5");
+        Assert.Equal(selectedAfter, PreferenceManager.SelectedLevel);
     }
 
     [Fact]
