@@ -18,8 +18,7 @@ public class StoreScript : MonoBehaviour {
 
     void Update()
     {
-        // In the editor only, holding D wipes all saved PlayerPrefs here too, on every frame it is
-        // held.
+        // Editor only: holding D wipes all saved PlayerPrefs here too, on every frame it is held.
 #if UNITY_EDITOR
         if (Input.GetKey(KeyCode.D))
         {
