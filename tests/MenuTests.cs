@@ -1,5 +1,6 @@
 using DarkTonic.MasterAudio;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class MenuTests : Game
@@ -37,8 +38,8 @@ public class MenuTests : Game
         Start(0);
         PreferenceManager.SoundEnabled = false;
         Do("MainMenu OnSettingsClicked");
-        Assert.False(Get<UnityEngine.UI.Toggle>("Sound").isOn);
-        Assert.True(Get<UnityEngine.UI.Toggle>("Music").isOn);
+        Assert.False(Get<Toggle>("Sound").isOn);
+        Assert.True(Get<Toggle>("Music").isOn);
         Assert.DoesNotContain("sound:", Output("MainMenu OnRateUsClicked", "slide Music false"));
         Assert.False(PreferenceManager.MusicEnabled);
         Assert.True(MasterAudio.PlaylistsMuted);
@@ -140,8 +141,8 @@ public class MenuTests : Game
     {
         Start(0);
         Do("MainMenu OnNextClicked", "ModePanel OnClassicClicked", "ClassicMode button 1", "ClassicMode playNow", "wait 0.5");
-        Assert.InRange(Get<UnityEngine.UI.Image>("Bar1").fillAmount, 0.5f, 0.6f);
-        Assert.Equal(Get<UnityEngine.UI.Image>("Bar1").fillAmount, Get<UnityEngine.UI.Image>("Bar2").fillAmount);
+        Assert.InRange(Get<Image>("Bar1").fillAmount, 0.5f, 0.6f);
+        Assert.Equal(Get<Image>("Bar1").fillAmount, Get<Image>("Bar2").fillAmount);
         Assert.False(Shown("Player"));
         Do("wait 0.5");
         Assert.True(Shown("Player"));

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class RuleTests : Game
@@ -47,7 +48,7 @@ public class RuleTests : Game
         player.setDamage(60);
         player.setDamage(60);
         Assert.Equal(1, gameOvers);
-        Assert.Equal(-80, Get<UnityEngine.UI.Slider>("HealthBar").value);
+        Assert.Equal(-80, Get<Slider>("HealthBar").value);
     }
 
     [Fact]
@@ -72,14 +73,14 @@ public class RuleTests : Game
         Get<EnemyScript>("Enemy1").health = 1000;
         Do("Player OnFireDown", "Player OnFireDown", "Player OnFireDown", "Player OnFireDown", "Player OnFireDown");
         Assert.Equal(500, Get<EnemyScript>("Enemy1").health);
-        Assert.False(Get<UnityEngine.UI.Text>("Reload").enabled);
+        Assert.False(Get<Text>("Reload").enabled);
 
         Do("Player OnFireDown");
         Assert.Equal(500, Get<EnemyScript>("Enemy1").health);
-        Assert.True(Get<UnityEngine.UI.Text>("Reload").enabled);
+        Assert.True(Get<Text>("Reload").enabled);
         Do("Player OnReloadClicked");
         Assert.Equal("0/0", Text("Bullets"));
-        Assert.True(Get<UnityEngine.UI.Text>("Reload").enabled);
+        Assert.True(Get<Text>("Reload").enabled);
     }
 
     [Fact]
